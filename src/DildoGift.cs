@@ -24,12 +24,12 @@ public class DildoGift : MonoBehaviour
     }
 
     /// <summary>
-    /// Every frame the player stays inside schedules another dosth call after 0.5 seconds. The
-    /// collider stored is the last one seen.
+    /// While the player stays inside, one dosth call is scheduled after 0.5 seconds. The collider
+    /// stored is the player's.
     /// </summary>
     private void OnTriggerStay2D(Collider2D col)
     {
-        if (triggered)
+        if (triggered && col.tag.Equals("Player") && !IsInvoking("dosth"))
         {
             this.col = col;
             this.Invoke("dosth", .5f);

@@ -16,6 +16,7 @@ public class PlayerController : MonoBehaviour
     [SerializeField] private float jumpForce = 10;
     private bool movedInThisFrame = false;
     public bool playable = true;
+    private float deadTime = 0.0f;
 
     // Start is called before the first frame update
     void Start()
@@ -80,11 +81,12 @@ public class PlayerController : MonoBehaviour
         else
         {
             // Detach the camera so it does not follow the knocked-back body. This branch runs
-            // every frame while playable is false.
+            // every frame while playable is false; the level reloads 2 seconds after the first.
             Camera.main.transform.SetParent(null);
             player.AddForce(new Vector2(-19000, 19000));
             player.AddTorque(190000);
-            SceneManager.LoadScene("Level_1");
+            deadTime += Time.deltaTime;
+            if (deadTime >= 2) SceneManager.LoadScene("Level_1");
         }
     }
 
@@ -93,5 +95,11 @@ public class PlayerController : MonoBehaviour
         // Only objects tagged "Floor" ground the player. Touching a wall leaves isGorunded false.
         if (coll.gameObject.tag.Equals("Floor")) isGorunded = true;
         movedInThisFrame = true;
+    }
+
+    void OnCollisionExit2D(Collision2D coll)
+    {
+        // Leaving a Floor, by a jump or off its edge, ends grounding.
+        if (coll.gameObject.tag.Equals("Floor")) isGorunded = false;
     }
 }

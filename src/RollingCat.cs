@@ -22,7 +22,7 @@ public class RollingCat : MonoBehaviour
         {
             // Moves left by speed every frame, without frame-time scaling.
             transform.position = new Vector3(transform.position.x - speed, transform.position.y, transform.position.z);
-            float angularVelocity = speed / (coll.radius * Time.deltaTime);
+            float angularVelocity = speed / coll.radius;
             transform.Rotate(new Vector3(0, 0, Mathf.Rad2Deg * angularVelocity));
         }
     }

@@ -70,6 +70,9 @@ public class JobTests
         Assert.Equal(10, player.GetComponent<Rigidbody2D>().velocity.y);
         player.SendMessage("OnCollisionEnter2D", new Collision2D(Collider("wall").gameObject));
         Assert.False(controller.isGorunded);
+        player.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("Floor")));
+        player.SendMessage("OnCollisionExit2D", new Collision2D(GameObject.Find("Floor")));
+        Assert.False(controller.isGorunded);
     }
 
     [Fact]
@@ -84,6 +87,8 @@ public class JobTests
         Assert.Null(camera.parent);
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
         Assert.Equal((-19000f, 19000f, 190000f), (body.velocity.x, body.velocity.y, body.angularVelocity));
+        Assert.NotNull(GameObject.Find("Player"));
+        Frames(20);
         Assert.Equal("Level_1", SceneManager.GetActiveScene().name);
         Assert.Null(GameObject.Find("Player"));
     }
@@ -126,6 +131,7 @@ public class JobTests
         Assert.False(player.GetComponent<PlayerController>().playable);
         Engine.Frame(0.1f);
         Assert.Null(life3.GetComponent<Image>());
+        Assert.True(GameObject.Find("Canvas").GetComponent<GameController>().gameOver.enabled);
     }
 
     [Fact]
@@ -330,7 +336,7 @@ public class JobTests
         trigger.SendMessage("OnTriggerEnter2D", Collider("ball"));
         Engine.Frame(0.1f);
         Near(new Vector3(-1, 0, 0), cat.transform.position);
-        Assert.Equal(Mathf.Rad2Deg * 1 / (0.5f * 0.1f) % 360, cat.transform.eulerAngles.z % 360, 2);
+        Assert.Equal(Mathf.Rad2Deg * 1 / 0.5f, cat.transform.eulerAngles.z % 360, 2);
     }
 
     [Fact]

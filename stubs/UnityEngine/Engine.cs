@@ -10,6 +10,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly HashSet<Object> kept = new HashSet<Object>();
         internal static readonly List<(double time, Action action)> timers = new List<(double time, Action action)>();
+        internal static readonly List<(MonoBehaviour behaviour, string methodName)> invoking = new List<(MonoBehaviour behaviour, string methodName)>();
         internal static bool loading;
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 

@@ -84,11 +84,15 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time)
         {
+            Engine.invoking.Add((this, methodName));
             Engine.timers.Add((Time.clock + time, () =>
             {
+                Engine.invoking.Remove((this, methodName));
                 if (Engine.scene.Contains(gameObject)) Call(methodName);
             }));
         }
+
+        public bool IsInvoking(string methodName) => Engine.invoking.Contains((this, methodName));
 
         internal void Call(string methodName, object value = null)
         {
