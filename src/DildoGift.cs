@@ -24,22 +24,22 @@ public class DildoGift : MonoBehaviour
     }
 
     /// <summary>
-    /// While the player stays inside, one dosth call is scheduled after 0.5 seconds. The collider
-    /// stored is the player's.
+    /// While the player stays inside, one killPlayer call is scheduled after 0.5 seconds. The
+    /// collider stored is the player's.
     /// </summary>
     private void OnTriggerStay2D(Collider2D col)
     {
-        if (triggered && col.tag.Equals("Player") && !IsInvoking("dosth"))
+        if (triggered && col.tag.Equals("Player") && !IsInvoking("killPlayer"))
         {
             this.col = col;
-            this.Invoke("dosth", .5f);
+            this.Invoke("killPlayer", .5f);
         }
     }
 
     /// <summary>
     /// This needs the stored collider to have a PlayerController.
     /// </summary>
-    private void dosth()
+    private void killPlayer()
     {
         col.gameObject.GetComponent<PlayerController>().playable = false;
         gc.RestaVida();
