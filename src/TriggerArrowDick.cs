@@ -6,8 +6,8 @@ public class TriggerArrowDick : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject dildoS = GameObject.Find("DildoStriker");
-        dk = dildoS.GetComponent<DildoStriker>();   
+        GameObject dildoStriker = GameObject.Find("DildoStriker");
+        dk = dildoStriker.GetComponent<DildoStriker>();   
     }
 
     // Update is called once per frame
